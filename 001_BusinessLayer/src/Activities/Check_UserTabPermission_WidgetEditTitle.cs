@@ -1,0 +1,44 @@
+using System;
+using System.Workflow.ComponentModel.Design;
+using System.Workflow.Activities;
+using System.Workflow.ComponentModel.Serialization;
+using System.Workflow.ComponentModel;
+using System.Workflow.ComponentModel.Compiler;
+
+using System.Security.Permissions;
+
+
+namespace BusinessLayer.Activities
+{
+    public class Check_UserTabPermission_WidgetEditTitle: Activity
+    {
+        public Check_UserTabPermission_WidgetEditTitle()
+            : base()
+        { }
+
+        private static DependencyProperty TabIdProperty = DependencyProperty.Register("TabId", typeof(int), typeof(Check_UserTabPermission_WidgetEditTitle));
+
+        public int TabId
+        {
+            get { return (int)GetValue(TabIdProperty); }
+            set { SetValue(TabIdProperty, value); }
+        }
+
+        private static DependencyProperty UserGuidProperty = DependencyProperty.Register("UserGuid", typeof(Guid), typeof(Check_UserTabPermission_WidgetEditTitle));
+
+        public Guid UserGuid
+        {
+            get {return (Guid)GetValue(UserGuidProperty);}
+            set { SetValue(UserGuidProperty, value); }
+        }
+
+        protected override ActivityExecutionStatus Execute(ActivityExecutionContext executionContext)
+        {
+            if (!DataLayer.TabAccessLevelFunctions.UserHasPermission(UserGuid, TabId, DataLayer.TabAccessLevel.ModifyWidgetTitle))
+            {
+                throw new ApplicationException("You do not have sufficient privilages to perform this operation");
+            }
+            return ActivityExecutionStatus.Closed;
+        }
+    }
+}

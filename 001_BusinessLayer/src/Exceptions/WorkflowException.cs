@@ -1,0 +1,10 @@
+using System;
+
+namespace BusinessLayer.Exceptions
+{
+    class WorkflowException: ApplicationException
+    {
+        public WorkflowException(Exception actualException):base(actualException.Message, actualException)
+        { }
+    }
+}
