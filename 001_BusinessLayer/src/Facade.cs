@@ -17,7 +17,7 @@ namespace BusinessLayer
 
         public void Tab_UpdateTitle(int TabID, string Title)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "Tab_UpdateTitle", TabID + ":" + Title))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_UpdateTitle", TabID + ":" + Title))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -29,7 +29,7 @@ namespace BusinessLayer
 
         public void Tab_Delete(int TabID, int NewActiveTabId)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "Tab_Delete", TabID.ToString()))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_Delete", TabID.ToString()))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -45,7 +45,7 @@ namespace BusinessLayer
         }
         public DataLayer.TabWidget Tab_AddWidget(int TabID, int WidgetId, string State, string Title, string Icon)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "Tab_AddWidget", TabID + ":" + WidgetId + ":" + Title))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_AddWidget", TabID + ":" + WidgetId + ":" + Title))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -62,7 +62,7 @@ namespace BusinessLayer
 
         public void Tab_DeleteWidget(int TabID, int WidgetId)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "Tab_DeleteWidget", TabID + ":" + WidgetId))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_DeleteWidget", TabID + ":" + WidgetId))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -74,7 +74,7 @@ namespace BusinessLayer
 
         public int Tab_Create()
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "Tab_Create"))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_Create"))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -86,7 +86,7 @@ namespace BusinessLayer
 
         public void Tab_ResizeColumns(int TabID, byte C1, byte C2, byte C3, byte C4, string innerHtml)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "Tab_ResizeColumns", TabID + ":" + C1 + ":" + C2 + ":" + C3 + ":" + C4+":"+innerHtml))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_ResizeColumns", TabID + ":" + C1 + ":" + C2 + ":" + C3 + ":" + C4+":"+innerHtml))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -102,7 +102,7 @@ namespace BusinessLayer
 
         public void Tab_ReorderWidget(int TabID, int ColumnNo, string OrderStr)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "Tab_ReorderWidget", TabID + ":" + ColumnNo + ":" + OrderStr))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_ReorderWidget", TabID + ":" + ColumnNo + ":" + OrderStr))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -115,7 +115,7 @@ namespace BusinessLayer
 
         public void WidgetInstance_UpdateProperty(int TabID, int WidgetInstanceId, string Property, string Value)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "WidgetInstance_UpdateProperty", TabID + ":" + WidgetInstanceId + ":" + Property + ":" + Value))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "WidgetInstance_UpdateProperty", TabID + ":" + WidgetInstanceId + ":" + Property + ":" + Value))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -129,7 +129,7 @@ namespace BusinessLayer
 
         public void WidgetInstance_UpdateProperties(int TabID, int WidgetInstanceId, Dictionary<string, string> wProperties)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "WidgetInstance_UpdateProperties", TabID + ":" + WidgetInstanceId))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "WidgetInstance_UpdateProperties", TabID + ":" + WidgetInstanceId))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 wfInstanceParams.Add("UserGuid", _UserGuid);
@@ -145,7 +145,7 @@ namespace BusinessLayer
         /// </summary>
         public bool Tab_CheckReadPermission(int TabID)
         {
-            using (DataLayer.TimedLog l = new DataLayer.TimedLog(_UserName, "Tab_CheckReadPermission"))
+            using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_CheckReadPermission"))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
                 bool Result = false;

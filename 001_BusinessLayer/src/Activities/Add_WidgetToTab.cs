@@ -120,7 +120,7 @@ namespace BusinessLayer.Activities
                 WidgetInstance = tabWidget;
                 
                 // increase order counter in given column
-                var widgets = context.TabWidgets.Where(p => p.ColumnNo == 1 && p.TabId == TabId);
+                var widgets = context.TabWidgets.Where(p => p.ColumnNo == 1 && p.TabId == TabId && p.Id != tabWidget.Id);
                 foreach (var w in widgets)
                 {
                     w.OrderNo++;

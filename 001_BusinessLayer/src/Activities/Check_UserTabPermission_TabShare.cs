@@ -7,6 +7,7 @@ using System.Workflow.ComponentModel.Design;
 using System.Workflow.Runtime;
 using System.Workflow.Activities;
 using System.Workflow.Activities.Rules;
+using DataLayer;
 
 namespace BusinessLayer.Activities
 {
