@@ -14,13 +14,11 @@ namespace System.Workflow.ComponentModel
     {
         private static readonly Dictionary<Type, Dictionary<string, DependencyProperty>> registered = new Dictionary<Type, Dictionary<string, DependencyProperty>>();
 
-        private DependencyProperty(string name, Type propertyType)
+        private DependencyProperty(Type propertyType)
         {
-            Name = name;
             PropertyType = propertyType;
         }
 
-        public string Name { get; private set; }
         public Type PropertyType { get; private set; }
 
         public static DependencyProperty Register(string name, Type propertyType, Type ownerType)
@@ -30,7 +28,7 @@ namespace System.Workflow.ComponentModel
                 Dictionary<string, DependencyProperty> owned;
                 if (!registered.TryGetValue(ownerType, out owned))
                     registered[ownerType] = owned = new Dictionary<string, DependencyProperty>();
-                DependencyProperty property = new DependencyProperty(name, propertyType);
+                DependencyProperty property = new DependencyProperty(propertyType);
                 owned.Add(name, property);
                 return property;
             }
