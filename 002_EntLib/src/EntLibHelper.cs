@@ -75,7 +75,7 @@ namespace EntLib
         {
 
             LogEntry entry = new LogEntry();
-            entry.TimeStamp = System.DateTime.Now;
+            entry.TimeStamp = StartTime;
             entry.Categories.Add("General");
             entry.ExtendedProperties.Add("IP", UserIP);
             entry.Title = UserName;
