@@ -1,5 +1,5 @@
 // Stand-in for Enterprise Library Logging, which no registry serves here: only the members that
-// 002_EntLib calls. Logger.Write sends each entry as one line through System.Diagnostics.Trace,
+// EntLib calls. Logger.Write sends each entry as one line through System.Diagnostics.Trace,
 // so the host's configuration decides where it goes.
 using System;
 using System.Collections.Generic;
