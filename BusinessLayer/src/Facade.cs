@@ -148,10 +148,9 @@ namespace BusinessLayer
             using (EntLib.EntTimedLog l = new EntLib.EntTimedLog(_UserName, "Tab_CheckReadPermission"))
             {
                 Dictionary<string, object> wfInstanceParams = new Dictionary<string, object>();
-                bool Result = false;
                 wfInstanceParams.Add("UserGuid", _UserGuid);
                 wfInstanceParams.Add("TabId", TabID);
-                wfInstanceParams.Add("Result", Result);
+                wfInstanceParams.Add("Result", false);
                 WorkflowHelper.ExecuteWorkflow(typeof(Tab_CheckReadPermission), wfInstanceParams);
                 return (bool)wfInstanceParams["Result"];
             }
