@@ -42,11 +42,11 @@ namespace BusinessLayer.Activities
 
                 XElement state = new XElement("state");
 
-                foreach (string c in wProperties.Keys)
+                foreach (string key in wProperties.Keys)
                 {
-                    XElement c1 = new XElement(c);
-                    c1.Value = wProperties[c];
-                    state.Add(c1);
+                    XElement property = new XElement(key);
+                    property.Value = wProperties[key];
+                    state.Add(property);
                 }
 
                 tb.State = state.ToString(SaveOptions.DisableFormatting);
