@@ -37,7 +37,7 @@ namespace BusinessLayer.Activities
         {
             using (NexusDataContext db = DatabaseHelper.GetDashboardData())
             {
-                TabWidget tb = db.TabWidgets.Single(p => p.Id == WidgetInstanceId);
+                TabWidget tabWidget = db.TabWidgets.Single(p => p.Id == WidgetInstanceId);
 
 
                 XElement state = new XElement("state");
@@ -49,7 +49,7 @@ namespace BusinessLayer.Activities
                     state.Add(property);
                 }
 
-                tb.State = state.ToString(SaveOptions.DisableFormatting);
+                tabWidget.State = state.ToString(SaveOptions.DisableFormatting);
                 
                 db.SubmitChanges();
             }

@@ -47,13 +47,13 @@ namespace BusinessLayer.Activities
         {
             using (NexusDataContext db = DatabaseHelper.GetDashboardData())
             {
-                TabWidget tb = db.TabWidgets.Single(p => p.Id == WidgetInstanceId);
+                TabWidget tabWidget = db.TabWidgets.Single(p => p.Id == WidgetInstanceId);
 
                 // An instance with no state yet starts from an empty <state>.
-                XElement state = string.IsNullOrEmpty(tb.State) ? new XElement("state") : XElement.Parse(tb.State);
+                XElement state = string.IsNullOrEmpty(tabWidget.State) ? new XElement("state") : XElement.Parse(tabWidget.State);
                 state.SetElementValue(wProperty, wValue);
 
-                tb.State = state.ToString(SaveOptions.DisableFormatting);
+                tabWidget.State = state.ToString(SaveOptions.DisableFormatting);
 
                 db.SubmitChanges();
             }
